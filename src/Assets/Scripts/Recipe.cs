@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+public class Recipe{
+	public List<string> ingredients = new List<string> ();
+	public string result;
+
+	public Recipe(string name){
+		result = name;
+	}
+
+	public void createRecipe(string ing1, string ing2 ="", string ing3 ="", string ing4 = ""){
+		if (ing1 != string.Empty)ingredients.Add (ing1);
+		if (ing2 != string.Empty)ingredients.Add (ing2);
+		if (ing3 != string.Empty)ingredients.Add (ing3);
+		if (ing4 != string.Empty)ingredients.Add (ing4);
+	}
+
+	public bool validateRecipe(Recipe recipe){  
+		if (recipe.ingredients.Count != ingredients.Count)
+			return false;
+		
+		for (int i=0; i< recipe.ingredients.Count; i++) {
+
+			if(!ingredients.Contains(recipe.ingredients[i])){
+				return false;
+			}
+		}
+
+		return true; 
+	}
+}
