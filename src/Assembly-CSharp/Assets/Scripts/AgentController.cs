@@ -178,7 +178,7 @@ public class AgentController : MonoBehaviour {
 		ObjectsActivity.getInstance().changeObjectQuantity_by_name (ObjectsActivity.getInstance().characters_objects [getName()], key, quantity);
 	}
 
-	public void wastePersonalObject(string key, int number = 1){
+	public void wastePersonalObject(string key, int number = -1){
 
 		int quantity = ObjectsActivity.getInstance().changeObjectQuantity_by_name (ObjectsActivity.getInstance().characters_objects [getName()], key, number);
 

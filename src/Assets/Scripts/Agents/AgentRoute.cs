@@ -33,7 +33,7 @@ public class AgentRoute : MonoBehaviour {
 	private bool 				b_start_crash = true;
 	private float 				crash_time=0;
 
-	private float 				crash_distance = 3; 		//distancia máxima para empezar a comprobar si hay un crash
+	public float 				crash_distance = 3; 		//distancia máxima para empezar a comprobar si hay un crash
 	private float 				min_distance_stop = 0.5f; 	//distancia mínima para pararse
 	private float current_crash_distance = 0.5f; 			//distancia máxima actual
 
@@ -56,7 +56,7 @@ public class AgentRoute : MonoBehaviour {
 	private Vector3 prev_pos = new Vector3(0,0,0);
 	private int cnt_speed_0 = 0;
 
-	void Update () 
+	protected virtual void Update () 
 	{
 		if (car_mode == AGENT_MODE.FREE || (car_mode == AGENT_MODE.CONTROLLED && b_agent_is_running))
 		{
@@ -183,7 +183,7 @@ public class AgentRoute : MonoBehaviour {
 
 			if (cnt_speed_0 > 20) 
 			{
-				GetComponent<AgentController>().stopAgent(false);
+				stopRunning();
 				UrbanActivity.getInstance().TouchCamera.mouseHit.touch_signal_particles.gameObject.SetActive(false);
 
 				current_speed = aceleration;
@@ -249,6 +249,11 @@ public class AgentRoute : MonoBehaviour {
 				step ++;
 			}
 		}
+	}
+
+	protected virtual void stopRunning()
+	{
+		GetComponent<AgentController>().stopAgent(false);
 	}
 
 	public void ClearRoute()

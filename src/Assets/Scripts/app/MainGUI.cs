@@ -67,7 +67,7 @@ public class MainGUI : Gui {
 		start_mission_btn.transform.FindChildByName("start_mission_text").GetComponent<Text>().text = Language.Get("mission","General").ToUpper()+"!";
 	}
 	
-	public void increaseStat(string stat_name, int value, float wait_time)
+	public void increaseStat(string stat_name, int value, float wait_time = 0)
 	{
 		if(this.gameObject.activeSelf)
 		{
@@ -79,7 +79,7 @@ public class MainGUI : Gui {
 		}
 	}
 	
-	public void decreaseStat(string stat_name, int value, float wait_time)
+	public void decreaseStat(string stat_name, int value, float wait_time = 0)
 	{
 		if(this.gameObject.activeSelf)
 		{

@@ -1,0 +1,132 @@
+// Part of the host that plays Unity's part: the player's typed commands (see GAPS.md section 5), for the console and for tests.
+using System;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.StandIn;
+
+public static class Host
+{
+	static readonly string[] canvases = { "/MainTitle", "/Canvas" };
+
+	// Starts the game as Unity launches it: the first scene, MainLoad.
+	public static void Start()
+	{
+		Scenes.Start();
+	}
+
+	// Runs one command line; returns what it prints.
+	public static string Do(string line)
+	{
+		string[] w = line.Trim().Split(' ', 2);
+		string arg = w.Length > 1 ? w[1].Trim() : "";
+		float[] n = Numbers(arg);
+		switch (w[0])
+		{
+			case "": return "";
+			case "wait": Runtime.Run(n[0]); return "";
+			case "click": return Click(arg);
+			case "tap": return Tap(n.Length == 3 ? new Vector3(n[0], n[1], n[2]) : (Vector3?)null, arg);
+			case "drag": Drag(new Vector2(n[0], n[1]), new Vector2(n[2], n[3])); return "";
+			case "key": Runtime.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Runtime.Step(); return "";
+			case "screen": return Screen();
+			case "quit": Application.Quit(); return "";
+		}
+		return "unknown command: " + line + "\n";
+	}
+
+	static float[] Numbers(string arg)
+	{
+		string[] parts = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		float[] n = new float[parts.Length];
+		for (int i = 0; i < parts.Length; i++)
+			if (!float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out n[i]))
+				return new float[0];
+		return n;
+	}
+
+	// The finger lifts on a UI object: its button's onClick fires (or its toggle flips), the pointer is over UI this frame.
+	static string Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		Button b = go == null ? null : go.GetComponent<Button>();
+		Toggle t = go == null ? null : go.GetComponent<Toggle>();
+		if (b != null && Clickable(b))
+			b.onClick.Invoke();
+		else if (t != null && t.isActiveAndEnabled && t.interactable)
+			t.isOn = !t.isOn;
+		else
+			return "nothing to click at " + path + "\n";
+		Runtime.PointerOverUI();
+		Runtime.Step();
+		return "";
+	}
+
+	static bool Clickable(Button b)
+	{
+		Image image = b.GetComponent<Image>();
+		return b.isActiveAndEnabled && b.interactable && (image == null || image.enabled);
+	}
+
+	// The finger taps where an object or a world point shows: down one frame, up the next.
+	static string Tap(Vector3? point, string path)
+	{
+		if (point == null)
+		{
+			GameObject go = GameObject.Find(path);
+			if (go == null)
+				return "nothing at " + path + "\n";
+			point = go.transform.position;
+		}
+		Vector3 p = Camera.main.WorldToScreenPoint(point.Value);
+		Touch(p, TouchPhase.Began, Vector2.zero);
+		Touch(p, TouchPhase.Ended, Vector2.zero);
+		return "";
+	}
+
+	// One finger across the screen: began, moved over a few frames, ended.
+	static void Drag(Vector2 from, Vector2 to)
+	{
+		const int moves = 10;
+		Vector2 step = (to - from) / moves;
+		Touch(from, TouchPhase.Began, Vector2.zero);
+		for (int i = 1; i <= moves; i++)
+			Touch(from + step * i, TouchPhase.Moved, step);
+		Touch(to, TouchPhase.Ended, Vector2.zero);
+	}
+
+	static void Touch(Vector2 p, TouchPhase phase, Vector2 delta)
+	{
+		Runtime.SetMouse(p, phase != TouchPhase.Ended);
+		Runtime.SetTouches(new Touch { fingerId = 0, position = p, deltaPosition = delta, phase = phase });
+		Runtime.Step();
+	}
+
+	// What a person reads: each shown text with its path, then each button that can be clicked.
+	public static string Screen()
+	{
+		StringBuilder texts = new StringBuilder(), buttons = new StringBuilder();
+		foreach (string root in canvases)
+		{
+			GameObject canvas = GameObject.Find(root);
+			if (canvas == null)
+				continue;
+			foreach (Text t in canvas.GetComponentsInChildren<Text>())
+				if (t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text))
+					texts.Append(Path(t.transform)).Append(": ").Append(t.text.Replace("\n", " / ")).Append('\n');
+			foreach (Button b in canvas.GetComponentsInChildren<Button>())
+				if (Clickable(b))
+					buttons.Append("[button] ").Append(Path(b.transform)).Append('\n');
+			foreach (Toggle t in canvas.GetComponentsInChildren<Toggle>())
+				if (t.isActiveAndEnabled && t.interactable)
+					buttons.Append("[toggle ").Append(t.isOn ? "on" : "off").Append("] ").Append(Path(t.transform)).Append('\n');
+		}
+		return texts.Append(buttons).ToString();
+	}
+
+	static string Path(Transform t)
+	{
+		return t.parent == null ? "/" + t.name : Path(t.parent) + "/" + t.name;
+	}
+}

@@ -1,0 +1,170 @@
+// Part of the host that plays Unity's part: the town's characters (/Agents), its people (/PNJs, /Mailboxes) and the world templates.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Town
+{
+	// the player's characters (UrbanActivity's list) and where they stand
+	static readonly string[] agents = { "Workerman", "Workerwoman", "Firewoman", "Fireman", "Policeman", "Policewoman",
+		"Doctorman", "Doctorwoman", "Chefman", "Chefwoman", "Postwoman" };
+	static readonly float[,] agent_at = { { 120, 175 }, { 124, 177 }, { 158, 170 }, { 155, 170 }, { 115, 142 }, { 119, 142 },
+		{ 140, 115 }, { 144, 115 }, { 140, 185 }, { 144, 185 }, { 155, 142 } };
+	static readonly string[] dishes = { "burguer", "pizza", "taco", "hotdog", "sandwitch", "icecream", "smoothie", "donut", "cake", "juice", "coffee" };
+	const int citizens = 10;
+
+	// A walker's body: the mesh child that animates (and steps), and its skinned body (tinted when ill).
+	static AnimationController Body(string p)
+	{
+		AnimationController anim = A<AnimationController>(p + "/mesh");
+		anim.anim = A<Animation>(p + "/mesh");
+		A<AudioSource>(p + "/mesh");
+		A<SkinnedMeshRenderer>(p + "/mesh/body");
+		return anim;
+	}
+
+	// A walker on the traffic routes (its crash ray from in front of its chest).
+	static AgentRoute Walker(string p, float x, float z)
+	{
+		At(p, x, 0, z);
+		AgentRoute route = A<AgentRoute>(p);
+		route.animation_controller = Body(p);
+		route.ray = Local(p + "/ray", 0, 0.5f, 0.6f);
+		route.traffic_controller = traffic;
+		return route;
+	}
+
+	static GameObject Held(string path, bool trigger)
+	{
+		SceneKit.Hide(path);
+		if (trigger)
+			Box(path, 1.5f, 2, 2.5f, true);
+		return Local(path, 0, trigger ? 0 : 1, 0.6f);
+	}
+
+	static void Agents()
+	{
+		for (int i = 0; i < agents.Length; i++)
+		{
+			string name = agents[i], p = "/Agents/" + name;
+			AgentRoute route = Walker(p, agent_at[i, 0], agent_at[i, 1]);
+			route.car_mode = AgentRoute.AGENT_MODE.CONTROLLED;
+			N(p).tag = "character";
+			Box(p, 1, 2, 1, false);
+			AgentController agent = A<AgentController>(p);
+			agent.agent_route = route;
+			agent.traffic_controller = traffic;
+			agent.city_objects = N("/CityObjects");
+			agent.b_inmune = name.StartsWith("Doctor");
+			route.animation_controller.agentController = agent;
+
+			if (name.StartsWith("Chef"))
+			{
+				ChefController chef = A<ChefController>(p);
+				chef.anim = route.animation_controller;
+				chef.shopping_bag_GO = Held(p + "/shopping_bag", false);
+				chef.take_items = Local(p + "/take_items", 0, 1, 0.6f);
+				foreach (string dish in dishes)
+					SceneKit.Hide(p + "/take_items/" + dish);
+				chef.entry_shop = N(S + "Shop1/entry_shop");
+				chef.entry_restaurant = N(S + "Restaurant/entry_restaurant");
+			}
+			else if (name.StartsWith("Doctor"))
+			{
+				A<DoctorController>(p).vaccine = Held(p + "/vaccine", true);
+				A<VaccineController>(p + "/vaccine").agent_controller = agent;
+			}
+			else if (name.StartsWith("Fire"))
+			{
+				FiremanController fireman = A<FiremanController>(p);
+				fireman.CatFocus = A<CatFocusController>(S + "Cat_points");
+				fireman.ladder = Local(p + "/ladder", 0, 0, 0.8f);
+				SceneKit.Hide(p + "/ladder");
+				Box(p + "/ladder", 1, 6, 1, true);
+				A<LadderController>(p + "/ladder");
+				fireman.ladder_up_transform = Local(p + "/ladder/up", 0, 5, 0).transform;
+				fireman.transform_fireman = N(p + "/mesh").transform;
+			}
+			else if (name == "Postwoman")
+			{
+				A<PostwomanController>(p).letters = Held(p + "/letters", false);
+				MailboxesController mail = A<MailboxesController>("/Mailboxes");
+				mail.Post_agent = agent;
+				mail.GetPostMailPoint = N(S + "Post Office/Post_pack");
+			}
+		}
+	}
+
+	static void PNJs()
+	{
+		PNJController pnj = A<PNJController>("/PNJs");
+		for (int i = 1; i <= citizens; i++)
+		{
+			string p = "/PNJs/Citizien " + i;
+			At(p, walk[2 * (i % (walk.Length / 2))], 0, walk[2 * (i % (walk.Length / 2)) + 1]).tag = "pnj";
+			Box(p, 1, 2, 1, true);
+			CitizienController citizen = A<CitizienController>(p);
+			citizen.animation_controller = Body(p);
+			citizen.citizien_type = (CitizienController.CITIZIEN_TYPE)(i % 3);
+		}
+
+		// the thief walks the streets; a police character touching it catches it
+		AgentRoute thief = Walker("/PNJs/Thief", 130, 196);
+		thief.max_speed = 0.08f;
+		Box("/PNJs/Thief", 1, 2, 1, true);
+		A<ThiefController>("/PNJs/Thief").place_arrows = N(S + "Police Station/place_arrows");
+		pnj.Thief = N("/PNJs/Thief");
+		pnj.Injured = Zone<InjuredController>("/PNJs/Injured", 125, 125, 1.5f, 2).gameObject;
+		pnj.cure_pack = N(S + "Cure_pack");
+		A<GetCurePoint>(S + "Cure_pack").pnj_controller = pnj;
+		pnj.Car_breakable_list = new List<GameObject> { N("/Vehicles/Car1") };
+
+		// the race pilot, who offers a race from time to time
+		Zone<PilotCollider>("/PNJs/pilot", 120, 152, 2, 2);
+		A<BoxCollider>("/PNJs/pilot").enabled = false;
+		Local("/PNJs/pilot/Race_bubble", 0, 3, 0);
+		SceneKit.Hide("/PNJs/pilot/Race_bubble");
+	}
+
+	// The templates the town's scripts instantiate (the UI ones are the GUI's).
+	static void Templates()
+	{
+		const string t = "/Templates/";
+		foreach (string plain in new[] { "selection_base", "explosion", "stars_explosion", "Particles_building_appear", "breakGround" })
+			SceneKit.Hide(t + plain);
+
+		SceneKit.Hide(t + "character_state");
+		CharacterStateIcon state = A<CharacterStateIcon>(t + "character_state");
+		state.bubble = A<Image>(t + "character_state/bubble");
+		state.icon = A<Image>(t + "character_state/icon");
+
+		SceneKit.Hide(t + "Fire");
+		A<FireController>(t + "Fire");
+		A<AudioSource>(t + "Fire");
+
+		SceneKit.Hide(t + "Rubish_bag");
+		Rubish_bag bag = A<Rubish_bag>(t + "Rubish_bag");
+		bag.bag1 = N(t + "Rubish_bag/bag1");
+		bag.bag2 = N(t + "Rubish_bag/bag2");
+		A<Image>(t + "Rubish_bag");
+		A<Button>(t + "Rubish_bag").onClick.AddListener(bag.clickRubishBag);
+
+		// buy icons: child 3 shows the price
+		foreach (string icon in new[] { "buy_house", "buy_special_building" })
+		{
+			SceneKit.Hide(t + icon);
+			buy_iconController buy = A<buy_iconController>(t + icon);
+			A<Image>(t + icon);
+			A<Button>(t + icon).onClick.AddListener(buy.showBuyGUI);
+			foreach (string part in new[] { "/background", "/building", "/coin" })
+				A<Image>(t + icon + part);
+			A<Text>(t + icon + "/price");
+		}
+
+		// a cat stuck up high: the ladder touches "Cat", FiremanController reads the sprite of "cat"
+		SceneKit.Hide(t + "CatIcon");
+		A<CatIcon>(t + "CatIcon");
+		Box(t + "CatIcon/Cat", 1, 1, 1, true);
+		A<Image>(t + "CatIcon/Cat/cat");
+	}
+}

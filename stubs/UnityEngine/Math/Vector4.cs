@@ -1,0 +1,13 @@
+// Stand-in for Unity's Vector4 (UnityEngine), written for ChibiTown's scripts.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Vector4
+	{
+		public float x, y, z, w;
+
+		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+	}
+}
