@@ -8,7 +8,8 @@ using UnityEngine.StandIn;
 
 public static class Host
 {
-	static readonly string[] canvases = { "/MainTitle", "/Canvas" };
+	// the loading screen, the GUIs, and the town's own UI (buy icons, rubbish bags)
+	static readonly string[] canvases = { "/MainTitle", "/Canvas", "/Scenario" };
 
 	// Starts the game as Unity launches it: the first scene, MainLoad.
 	public static void Start()
@@ -49,7 +50,7 @@ public static class Host
 	// The finger lifts on a UI object: its button's onClick fires (or its toggle flips), the pointer is over UI this frame.
 	static string Click(string path)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = Find(path);
 		Button b = go == null ? null : go.GetComponent<Button>();
 		Toggle t = go == null ? null : go.GetComponent<Toggle>();
 		if (b != null && Clickable(b))
@@ -74,7 +75,7 @@ public static class Host
 	{
 		if (point == null)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Find(path);
 			if (go == null)
 				return "nothing at " + path + "\n";
 			point = go.transform.position;
@@ -113,20 +114,56 @@ public static class Host
 			if (canvas == null)
 				continue;
 			foreach (Text t in canvas.GetComponentsInChildren<Text>())
-				if (t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text))
+				if (t.isActiveAndEnabled && t.color.a > 0 && !string.IsNullOrEmpty(t.text) && !Faded(t.transform))
 					texts.Append(Path(t.transform)).Append(": ").Append(t.text.Replace("\n", " / ")).Append('\n');
 			foreach (Button b in canvas.GetComponentsInChildren<Button>())
-				if (Clickable(b))
+				if (Clickable(b) && !Faded(b.transform))
 					buttons.Append("[button] ").Append(Path(b.transform)).Append('\n');
 			foreach (Toggle t in canvas.GetComponentsInChildren<Toggle>())
-				if (t.isActiveAndEnabled && t.interactable)
+				if (t.isActiveAndEnabled && t.interactable && !Faded(t.transform))
 					buttons.Append("[toggle ").Append(t.isOn ? "on" : "off").Append("] ").Append(Path(t.transform)).Append('\n');
 		}
 		return texts.Append(buttons).ToString();
 	}
 
+	// Under a canvas group faded out to nothing.
+	static bool Faded(Transform t)
+	{
+		CanvasGroup g = t.GetComponent<CanvasGroup>();
+		return g != null && g.alpha <= 0 || t.parent != null && Faded(t.parent);
+	}
+
+	// An object's path; "name[k]" is the k-th of same-named shown siblings after the first (e.g. the buy icons' clones).
 	static string Path(Transform t)
 	{
-		return t.parent == null ? "/" + t.name : Path(t.parent) + "/" + t.name;
+		if (t.parent == null)
+			return "/" + t.name;
+		int k = 0;
+		foreach (Transform s in t.parent)
+			if (s == t)
+				break;
+			else if (s.name == t.name && s.gameObject.activeInHierarchy)
+				k++;
+		return Path(t.parent) + "/" + t.name + (k > 0 ? "[" + k + "]" : "");
+	}
+
+	// The shown object at a path as Path writes it.
+	static GameObject Find(string path)
+	{
+		string[] parts = path.Trim('/').Split('/');
+		GameObject go = GameObject.Find("/" + parts[0]);
+		for (int i = 1; i < parts.Length && go != null; i++)
+		{
+			string name = parts[i];
+			int k = 0, cut = name.LastIndexOf('[');
+			if (name.EndsWith("]") && cut > 0 && int.TryParse(name.Substring(cut + 1, name.Length - cut - 2), out k))
+				name = name.Substring(0, cut);
+			Transform found = null;
+			foreach (Transform c in go.transform)
+				if (found == null && c.name == name && c.gameObject.activeInHierarchy && k-- == 0)
+					found = c;
+			go = found == null ? null : found.gameObject;
+		}
+		return go;
 	}
 }

@@ -1,11 +1,18 @@
 // Part of the host that plays Unity's part: makes scene objects by path, as Unity's scene files would hold them.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.StandIn;
 
 public static class SceneKit
 {
 	static Dictionary<string, GameObject> nodes = new Dictionary<string, GameObject>();
 	static List<GameObject> hidden = new List<GameObject>();
+
+	// A build cut short (a test's failure) leaves nothing behind for the next one.
+	static SceneKit()
+	{
+		Runtime.reset += () => { nodes.Clear(); hidden.Clear(); };
+	}
 
 	// The object at a path such as "/Scenario/Houses/House1", made (with its parents) if missing.
 	// New roots stay inactive while the scene is built, so that Awake runs once every field is set.

@@ -9,7 +9,7 @@ public static class Scenes
 	public static void Start()
 	{
 		Runtime.RegisterScene("MainLoad", MainLoad);
-		Runtime.RegisterScene("Cities_demo", () => { Town.Build(); Gui.Build(); SceneKit.Finish(); });
+		Runtime.RegisterScene("Cities_demo", () => { Town.Build(); Guis.Build(); SceneKit.Finish(); });
 		Runtime.LoadScene("MainLoad");
 	}
 

@@ -114,7 +114,7 @@ public static partial class Town
 		Box("/PNJs/Thief", 1, 2, 1, true);
 		A<ThiefController>("/PNJs/Thief").place_arrows = N(S + "Police Station/place_arrows");
 		pnj.Thief = N("/PNJs/Thief");
-		pnj.Injured = Zone<InjuredController>("/PNJs/Injured", 125, 125, 1.5f, 2).gameObject;
+		pnj.Injured = Zone<InjuredController>("/PNJs/Injured", 125, 125, 3, 3).gameObject;
 		pnj.cure_pack = N(S + "Cure_pack");
 		A<GetCurePoint>(S + "Cure_pack").pnj_controller = pnj;
 		pnj.Car_breakable_list = new List<GameObject> { N("/Vehicles/Car1") };

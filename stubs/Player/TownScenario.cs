@@ -4,10 +4,10 @@ using UnityEngine;
 public static partial class Town
 {
 	// House1..8: x, z, type (house 1 and 2 are tutorial 1's: 200 + 300 of its 750 coins)
-	static readonly float[,] houses = { { 100, 205, 2 }, { 112, 205, 0 }, { 124, 205, 2 }, { 100, 118, 3 }, { 112, 118, 0 }, { 160, 205, 1 }, { 100, 132, 3 }, { 112, 132, 2 } };
+	static readonly float[,] houses = { { 100, 205, 2 }, { 112, 205, 0 }, { 124, 205, 2 }, { 100, 118, 3 }, { 112, 118, 0 }, { 156, 205, 1 }, { 100, 132, 3 }, { 112, 132, 2 } };
 	static readonly string[] buildings = { "Gas Station", "Hospital", "Police Station", "Post Office", "Restaurant" };
 	static readonly float[,] building_at = { { 180, 205 }, { 150, 105 }, { 120, 100 }, { 160, 135 }, { 148, 195 } };
-	static readonly float[] lights_at = { 96,186, 96,126, 104,214, 126,95, 156,95, 164,126, 140,200, 164,196 };
+	static readonly float[] lights_at = { 96,186, 96,126, 104,208, 126,95, 156,95, 164,126, 140,200, 164,196 };
 	static readonly float[] hydrants_at = { 98,172, 162,172, 98,146, 162,146, 124,146, 134,172 };
 	static readonly float[] trashes_at = { 110,170, 150,170, 100,140, 145,140, 120,210, 160,210 };
 	static readonly float[] roads_at = { 130,90, 170,120, 130,220, 90,190, 130,160, 150,150 };
@@ -16,7 +16,7 @@ public static partial class Town
 	static readonly string[] tutorial = { "Tutorial1_point1", "Tutorial1_point2", "Tutorial1_point3", "Tutorial1_point4", "Tutorial1_point5",
 		"Tutorial2_start_collider", "car_point1", "car_point2", "StreetLight_point", "Rubbish_tutorial", "Rubbish_tutorial2" };
 	static readonly float[,] tutorial_at = { { 126, 182, 3 }, { 134, 188, 3 }, { 126, 196, 3 }, { 116, 192, 3 }, { 110, 184, 3 },
-		{ 136, 196, 3 }, { 125, 190, 6 }, { 115, 200, 6 }, { 140, 200, 0 }, { 128, 170, 0 }, { 112, 168, 0 } };
+		{ 136, 196, 3 }, { 125, 190, 6 }, { 108, 212, 6 }, { 140, 200, 0 }, { 128, 170, 0 }, { 112, 168, 0 } };
 
 	const string S = "/Scenario/";
 
@@ -56,7 +56,7 @@ public static partial class Town
 		hospital.point_outside1 = At(hos + "point_outside1", 146, 0, 116).transform;
 		hospital.point_outside2 = At(hos + "point_outside2", 154, 0, 116).transform;
 		hospital.hospital_entry2 = At(hos + "hospital_entry2", 156, 0, 112);
-		Zone<JailController>(pol + "jail", 124, 106, 3, 3);
+		Zone<JailController>(pol + "jail", 124, 106, 5, 5);
 		Zone<GetPostMailPoint>(S + "Post Office/Post_pack", 154, 140, 2, 2);
 		Zone<entreRestaurantController>(S + "Restaurant/entry_restaurant", 148, 189, 3, 3);
 		foreach (string arrows in new[] { gas, pol, S + "Shop1/" })
@@ -67,7 +67,7 @@ public static partial class Town
 		// the shop and the merchant's charge (hooked by the van through its hook_collider)
 		At(S + "Shop1", 140, 0, 176);
 		At(S + "Shop1/place_arrows", 140, 2, 170);
-		Zone<entryShopController>(S + "Shop1/entry_shop", 140, 170, 4, 4);
+		Zone<entryShopController>(S + "Shop1/entry_shop", 140, 170, 6, 6);
 		ShopController shop = A<ShopController>(S + "Shop1");
 		shop.empty_shop_advice = Local(S + "Shop1/empty_shop_advice", 0, 4, 0);
 		At(S + "Shop2", 160, 0, 180);

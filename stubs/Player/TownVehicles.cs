@@ -6,7 +6,7 @@ public static partial class Town
 {
 	// the vehicles the player drives: x, z, heading, their drivers
 	static readonly string[] driven = { "Van", "Firetruck", "Police car", "Ambulance", "Skateboard" };
-	static readonly float[,] driven_at = { { 100, 175, 90 }, { 164, 185, 0 }, { 104, 145, 90 }, { 160, 115, 0 }, { 128, 180, 90 } };
+	static readonly float[,] driven_at = { { 100, 175, 90 }, { 158, 185, 0 }, { 104, 145, 90 }, { 160, 115, 0 }, { 128, 180, 90 } };
 	static readonly string[][] drivers = { new[] { "Workerman", "Workerwoman" }, new[] { "Fireman", "Firewoman" },
 		new[] { "Policeman", "Policewoman" }, new[] { "Doctorman", "Doctorwoman" }, new[] { "Postwoman", "Chefman", "Chefwoman" } };
 	// the traffic (the bought Taxi, Bus and Rubbish truck, and Car1..4 by population): route, start point
@@ -42,9 +42,9 @@ public static partial class Town
 			drive.smook_particles = SceneKit.Hide(p + "/smook_particles");
 		}
 
-		// the van tows from its hook, at the end of a swinging arm behind it
+		// the van hooks with the swinging arm on its front and tows behind it
 		const string van = "/Vehicles/Van/", arm = van + "vehicle_mesh/hook_arm";
-		Local(arm, 0, 0, -car.z / 2 - 0.6f);
+		Local(arm, 0, 0, car.z / 2 + 0.8f);
 		A<hookController>(arm).hook_animation = A<Animation>(arm);
 		Box(arm + "/hook", 1.5f, 1.5f, 1.5f, true);
 		hookCollision hook = A<hookCollision>(arm + "/hook");
@@ -78,8 +78,7 @@ public static partial class Town
 			{
 				r.bubble = Local(p + "/bubble", 0, 3, 0);
 				SceneKit.Hide(p + "/bubble");
-				Local(p + "/hook_collider", 0, 0, -car.z / 2);
-				Box(p + "/hook_collider", 2, 1.5f, 1, true);
+				Box(p + "/hook_collider", car.x + 1, car.y, car.z + 1, true);
 			}
 		}
 	}

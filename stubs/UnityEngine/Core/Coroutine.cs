@@ -43,7 +43,7 @@ namespace UnityEngine
 				{
 					done = true;
 					// The coroutine waiting on this one goes on at once, as in Unity.
-					if (waiter != null && waiter.wait == this) waiter.Resume();
+					if (waiter != null && !waiter.done && waiter.wait == this) waiter.Resume();
 					return;
 				}
 			}

@@ -42,7 +42,7 @@ namespace UnityEngine
 		static float Degrees(float radians)
 		{
 			float d = radians * Mathf.Rad2Deg % 360;
-			return d < 0 ? d + 360 : d;
+			return d < 0 ? d + 360 : d + 0;
 		}
 
 		public static Quaternion LookRotation(Vector3 forward)

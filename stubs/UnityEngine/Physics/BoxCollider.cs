@@ -8,15 +8,14 @@ namespace UnityEngine
 
 		internal override void Bounds(out Vector3 min, out Vector3 max)
 		{
-			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-			max = -min;
-			for (int i = 0; i < 8; i++)
+			Vector3 mid = transform.TransformPoint(center), half = Vector3.zero;
+			for (int k = 0; k < 3; k++)
 			{
-				Vector3 corner = center + Vector3.Scale(size / 2, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-				Vector3 p = transform.TransformPoint(corner);
-				min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
-				max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
+				Vector3 edge = transform.TransformPoint(center + new Vector3(k == 0 ? size.x / 2 : 0, k == 1 ? size.y / 2 : 0, k == 2 ? size.z / 2 : 0)) - mid;
+				half += new Vector3(Mathf.Abs(edge.x), Mathf.Abs(edge.y), Mathf.Abs(edge.z));
 			}
+			min = mid - half;
+			max = mid + half;
 		}
 	}
 }

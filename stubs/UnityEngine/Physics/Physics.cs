@@ -70,9 +70,13 @@ namespace UnityEngine
 			for (int i = 0; i < live.Count; i++) live[i].Bounds(out mins[i], out maxs[i]);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> enters = new List<(Collider, Collider)>();
-			for (int i = 0; i < live.Count; i++)
-				for (int j = i + 1; j < live.Count; j++)
+			int[] order = new int[live.Count];
+			for (int i = 0; i < order.Length; i++) order[i] = i;
+			Array.Sort(order, (i, j) => mins[i].x.CompareTo(mins[j].x));
+			for (int s = 0; s < order.Length; s++)
+				for (int t = s + 1; t < order.Length && mins[order[t]].x <= maxs[order[s]].x; t++)
 				{
+					int i = order[s], j = order[t];
 					Collider a = live[i], b = live[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
 					if (!Overlap(mins[i], maxs[i], mins[j], maxs[j])) continue;

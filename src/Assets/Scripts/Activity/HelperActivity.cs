@@ -543,7 +543,7 @@ public class HelperActivity : Activity
         else if (step == 16)
         {
             Helper_GUI.pointArrowTo(GameObject.Find("/Canvas/MainGUI/collectorHouses/House2"), new Vector2(30, 40), ui_cam, true);
-            Helper_GUI.TypeTextMessage(Language.Get("ini_tutorial" + step, "Helper"), 2, true, "");
+            Helper_GUI.TypeTextMessage(Language.Get("ini_tutorial" + step, "Helper"), 1, true, "");
         }
         else if (step == 17)
         {

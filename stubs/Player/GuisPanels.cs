@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.StandIn;
 
-public static partial class Gui
+public static partial class Guis
 {
 	static void BuildPanels(Main main)
 	{
-		HousesController houses = World<HousesController>("/Scenario");
+		HousesController houses = SceneKit.Add<HousesController>("/Scenario/Houses");
 
 		const string b = "/Canvas/BuyGUI/";
 		BuyGUI bg = C<BuyGUI>(b);
@@ -221,6 +221,9 @@ public static partial class Gui
 		}
 		C<TweenPositionAnimation>(t + "bought_item");
 		Img(t + "bought_item");
+		foreach (Transform template in SceneKit.Node("/Templates").transform)
+			if (template.GetComponent<RectTransform>() != null)
+				SceneKit.Hide("/Templates/" + template.name);
 	}
 
 	// A slot of a list (inventory, shop, pantry, menu): its icon and its number.

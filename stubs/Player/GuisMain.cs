@@ -2,7 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public static partial class Gui
+public static partial class Guis
 {
 	static void BuildMain(Main main)
 	{
@@ -69,7 +69,7 @@ public static partial class Gui
 		cg.object_icon = Go(c + "objects/icon");
 		cg.number = Go(c + "objects/number");
 		cg.quantity = Txt(c + "objects/number/quantity");
-		World<cameraShake>("/Camera_null").character_GUI = cg;
+		SceneKit.Add<cameraShake>("/Camera_null/Main Camera").character_GUI = cg;
 
 		BuildHelper();
 		BuildEvents(ev);
@@ -154,7 +154,6 @@ public static partial class Gui
 		tg.start_text = Txt(t + "start/text");
 
 		main.promo_image = Btn("/Canvas/promo", main.GoToMilazaAvatar).GetComponent<Image>();
-		main.promo_sprites = new Sprite[] { Resources.Load<Sprite>("promo/go_avatar"), Resources.Load<Sprite>("promo/deiland") };
 
 		Img("/Canvas/Fade").color = Color.black;
 		C<CanvasGroup>("/Canvas/Fade").alpha = 0f;

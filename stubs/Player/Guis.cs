@@ -2,9 +2,8 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityEngine.StandIn;
 
-public static partial class Gui
+public static partial class Guis
 {
 	// The GUIs in the canvas's drawing order (HelperGUI has seven below it: HelperActivity moves it 7 down and back).
 	static readonly string[] order = { "MainGUI", "FeedbackGUI", "EventGUI", "BuyGUI", "UrbanGUI", "InventoryGUI", "ShopGUI", "RestaurantGUI",
@@ -41,8 +40,8 @@ public static partial class Gui
 		return bar;
 	}
 
-	// A world component, wherever the town placed it under that root.
-	static T World<T>(string root) where T : Component { return SceneKit.Node(root).GetComponentInChildren<T>(true); }
+	// A point of the tutorials, in the town.
+	static GameObject Point(string name) { return SceneKit.Node("/Scenario/Tutorial/" + name); }
 
 	public static void Build()
 	{
