@@ -80,7 +80,7 @@ public static partial class Town
 				fireman.CatFocus = A<CatFocusController>(S + "Cat_points");
 				fireman.ladder = Local(p + "/ladder", 0, 0, 0.8f);
 				SceneKit.Hide(p + "/ladder");
-				Box(p + "/ladder", 1, 6, 1, true);
+				Box(p + "/ladder", 1, 4.5f, 1, true);
 				A<LadderController>(p + "/ladder");
 				fireman.ladder_up_transform = Local(p + "/ladder/up", 0, 5, 0).transform;
 				fireman.transform_fireman = N(p + "/mesh").transform;
