@@ -7,6 +7,8 @@ public static partial class Guis
 	static void BuildMain(Main main)
 	{
 		const string m = "/Canvas/MainGUI/", c = m + "Characters/", f = m + "character_finder/";
+		// the "-N" of a lost stat starts (hiding itself) before MainGUI starts and hides the HUD
+		StatsTweenAnimation coins_down = Down(m + "coins_down"), appeal_down = Down(m + "appeal_down");
 		MainGUI g = C<MainGUI>(m);
 		EventGUI ev = C<EventGUI>("/Canvas/EventGUI");
 		UrbanGUI urban = C<UrbanGUI>("/Canvas/UrbanGUI");
@@ -15,12 +17,12 @@ public static partial class Guis
 		// stats
 		Icon(m + "Coin");
 		g.coins_text = Txt(m + "coins_text").gameObject;
-		g.coins_down = Down(m + "coins_down");
+		g.coins_down = coins_down;
 		Icon(m + "population_icon");
 		g.population_text = Txt(m + "population_text").gameObject;
 		g.appeal_icon = Icon(m + "appeal_icon").GetComponent<Image>();
 		g.appeal_bar = Bar(m + "appeal_bar");
-		g.appeal_down = Down(m + "appeal_down");
+		g.appeal_down = appeal_down;
 		Icon(m + "cleanning_icon");
 		g.cleanning_text = Txt(m + "cleanning_text").gameObject;
 		g.cleanning_bar = Bar(m + "cleanning_bar");

@@ -57,6 +57,8 @@ public static partial class Town
 		A<AdsManager>("/Main");
 		A<CharacterObjectsManager>("/CityObjects");
 		A<FireFocusController>("/Fire_focus");
+		// the canvas plane (z 0) lies in front of the UI camera, where screen points meet it (the map finder's icons)
+		At("/UICamera", 0, 0, -100);
 		A<Camera>("/UICamera");
 
 		// the camera rig looks at the ground point orig_null from TouchCameraMover's offset; the camera keeps its own local turn (0,347,5)

@@ -34,6 +34,7 @@ public static partial class Town
 		return route;
 	}
 
+	// What a character carries in front of it, hidden until carried (the vaccine touches those it cures).
 	static GameObject Held(string path, bool trigger)
 	{
 		SceneKit.Hide(path);
@@ -55,7 +56,7 @@ public static partial class Town
 			agent.agent_route = route;
 			agent.traffic_controller = traffic;
 			agent.city_objects = N("/CityObjects");
-			agent.b_inmune = name.StartsWith("Doctor");
+			agent.b_inmune = name.StartsWith("Doctor");	// the epidemic spares those who cure it
 			route.animation_controller.agentController = agent;
 
 			if (name.StartsWith("Chef"))
@@ -101,7 +102,8 @@ public static partial class Town
 		for (int i = 1; i <= citizens; i++)
 		{
 			string p = "/PNJs/Citizien " + i;
-			At(p, walk[2 * (i % (walk.Length / 2))], 0, walk[2 * (i % (walk.Length / 2)) + 1]).tag = "pnj";
+			int w = i % (walk.Length / 2);
+			At(p, walk[2 * w], 0, walk[2 * w + 1]).tag = "pnj";
 			Box(p, 1, 2, 1, true);
 			CitizienController citizen = A<CitizienController>(p);
 			citizen.animation_controller = Body(p);
@@ -126,12 +128,23 @@ public static partial class Town
 		SceneKit.Hide("/PNJs/pilot/Race_bubble");
 	}
 
+	// A world object the finger clicks (an image with a button).
+	static GameObject Clickable(string path, UnityEngine.Events.UnityAction click)
+	{
+		A<Image>(path);
+		A<Button>(path).onClick.AddListener(click);
+		return N(path);
+	}
+
 	// The templates the town's scripts instantiate (the UI ones are the GUI's).
 	static void Templates()
 	{
 		const string t = "/Templates/";
 		foreach (string plain in new[] { "selection_base", "explosion", "stars_explosion", "Particles_building_appear", "breakGround" })
 			SceneKit.Hide(t + plain);
+		// the earthquake's crack on a road: a flat trigger a worker walks onto to repair it
+		Box(t + "breakGround", 4, 0.1f, 4, true);
+		A<BreakGroundController>(t + "breakGround");
 
 		SceneKit.Hide(t + "character_state");
 		CharacterStateIcon state = A<CharacterStateIcon>(t + "character_state");
@@ -144,18 +157,14 @@ public static partial class Town
 
 		SceneKit.Hide(t + "Rubish_bag");
 		Rubish_bag bag = A<Rubish_bag>(t + "Rubish_bag");
-		bag.bag1 = N(t + "Rubish_bag/bag1");
-		bag.bag2 = N(t + "Rubish_bag/bag2");
-		A<Image>(t + "Rubish_bag");
-		A<Button>(t + "Rubish_bag").onClick.AddListener(bag.clickRubishBag);
+		bag.bag1 = Clickable(t + "Rubish_bag/bag1", bag.clickRubishBag);
+		bag.bag2 = Clickable(t + "Rubish_bag/bag2", bag.clickRubishBag);
 
 		// buy icons: child 3 shows the price
 		foreach (string icon in new[] { "buy_house", "buy_special_building" })
 		{
 			SceneKit.Hide(t + icon);
-			buy_iconController buy = A<buy_iconController>(t + icon);
-			A<Image>(t + icon);
-			A<Button>(t + icon).onClick.AddListener(buy.showBuyGUI);
+			Clickable(t + icon, A<buy_iconController>(t + icon).showBuyGUI);
 			foreach (string part in new[] { "/background", "/building", "/coin" })
 				A<Image>(t + icon + part);
 			A<Text>(t + icon + "/price");

@@ -43,21 +43,22 @@ public static partial class Town
 			A<FireFocus_Point>(h + "/Point" + i);
 		}
 
+		// the post point hides itself (its Start) before its building, unbought, goes (SpecialBuilding's Start);
+		// the hospital's entry stays outside the building, so that it finds the injured child once, while that is still shown
 		for (int i = 0; i < buildings.Length; i++)
-		{
 			At(S + buildings[i], building_at[i, 0], 0, building_at[i, 1]);
+		Zone<GetPostMailPoint>(S + "Post Office/Post_pack", 154, 140, 2, 2);
+		for (int i = 0; i < buildings.Length; i++)
 			A<SpecialBuilding>(S + buildings[i]).id_building = 101 + i;
-		}
 		const string gas = S + "Gas Station/", hos = S + "Hospital/", pol = S + "Police Station/";
 		Zone<FuelStationController>(gas + "fuel_zone", 179, 205, 6, 10);
 		At(gas + "restart_position", 170, 0, 210);
-		HospitalController hospital = Zone<HospitalController>(hos + "hospital_entry", 150, 112, 3, 2);
+		HospitalController hospital = Zone<HospitalController>(S + "hospital_entry", 150, 112, 3, 2);
 		hospital.point_inside = At(hos + "point_inside", 150, 0, 104).transform;
 		hospital.point_outside1 = At(hos + "point_outside1", 146, 0, 116).transform;
 		hospital.point_outside2 = At(hos + "point_outside2", 154, 0, 116).transform;
 		hospital.hospital_entry2 = At(hos + "hospital_entry2", 156, 0, 112);
 		Zone<JailController>(pol + "jail", 124, 106, 5, 5);
-		Zone<GetPostMailPoint>(S + "Post Office/Post_pack", 154, 140, 2, 2);
 		Zone<entreRestaurantController>(S + "Restaurant/entry_restaurant", 148, 189, 3, 3);
 		foreach (string arrows in new[] { gas, pol, S + "Shop1/" })
 			SceneKit.Hide(arrows + "place_arrows");
@@ -77,8 +78,8 @@ public static partial class Town
 		A<ScenarioGOaccess>("/Scenario").charge = shop.charge;
 
 		// other improvements: street lights and hydrants break and are repaired; rubbish points; roads for the earthquake
-		Row<BrittleObject>(S + "Electric system/Lights/Streetlight", lights_at, 4);
-		Row<BrittleObject>(S + "Water system/Hydrant", hydrants_at, 2);
+		Brittle(S + "Electric system/Lights/Streetlight", lights_at, 4);
+		Brittle(S + "Water system/Hydrant", hydrants_at, 2);
 		A<BrittleObjectsController>(S + "Electric system/Lights");
 		A<BrittleObjectsController>(S + "Water system");
 		N(S + "Green zones");
@@ -108,22 +109,23 @@ public static partial class Town
 		for (int i = 0; i < tutorial.Length; i++)
 		{
 			string p = S + "Tutorial/" + tutorial[i];
-			At(p, tutorial_at[i, 0], 0, tutorial_at[i, 1]);
 			if (tutorial_at[i, 2] > 0)
 				Zone<TutorialPointController>(p, tutorial_at[i, 0], tutorial_at[i, 1], tutorial_at[i, 2], tutorial_at[i, 2]);
+			else
+				At(p, tutorial_at[i, 0], 0, tutorial_at[i, 1]);
 			SceneKit.Hide(p);
 		}
 	}
 
-	// Numbered objects (Name1..N) at x, z pairs, each a trigger of that height with script T and a hidden broken_icon above.
-	static void Row<T>(string path, float[] at, float height) where T : Component
+	// Street lights or hydrants (Name1..N) at x, z pairs: triggers of that height a worker touches, with the broken_icon above.
+	static void Brittle(string path, float[] at, float height)
 	{
 		for (int i = 0; i < at.Length / 2; i++)
 		{
 			string p = path + (i + 1);
 			At(p, at[2 * i], 0, at[2 * i + 1]);
 			Box(p, 1, height, 1, true);
-			A<T>(p);
+			A<BrittleObject>(p);
 			Local(p + "/broken_icon", 0, height + 0.5f, 0);
 		}
 	}

@@ -89,7 +89,7 @@ public static partial class Town
 		const string r = "/Race/";
 		At(r + "start_position", 110, 0, 95);
 		Zone<RaceStartCollision>(r + "start_collision", 110, 95, 1, 12);
-		Zone<CompetitorCollision>(r + "competitor_collision", 111, 95, 1, 12);
+		Zone<CompetitorCollision>(r + "competitor_collision", 112, 95, 1, 12);
 		Zone<CheckingRaceCollision>(r + "checking_collision", 110, 145, 1, 12);
 		At(r + "player_start_position", 104, 0, 92).transform.eulerAngles = new Vector3(0, 90, 0);
 		Vehicle(r + "competition_car", new Vector3(104, 0, 98), 90, car, 4);

@@ -11,7 +11,13 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get; set; }
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		Quaternion local_rotation = Quaternion.identity;
+		// a zero quaternion (scripts write new Quaternion(0,0,0,0) for no turn) turns nothing, as in Unity
+		public Quaternion localRotation
+		{
+			get { return local_rotation; }
+			set { local_rotation = value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0 ? Quaternion.identity : value; }
+		}
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent { get { return _parent; } set { SetParent(value); } }

@@ -169,7 +169,7 @@ public class AgentController : MonoBehaviour {
 
 	public void ChangeSelectedObject(CharacterObject _object){
 		selected_object = _object;
-		character_GUI.changeObjectSprite (selected_object.name, 1);
+		character_GUI.changeObjectSprite (selected_object.name, selected_object.quantity);
 		if (OnChangeObject != null)
 			OnChangeObject ();
 	}

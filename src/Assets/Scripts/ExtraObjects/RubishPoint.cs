@@ -30,6 +30,7 @@ public class RubishPoint : MonoBehaviour {
 		}
 		if (int.Parse(AppPlayerPrefs.getValue("Rubish"+id_Rubish+"_bag2_enabled",AppPlayerPrefs.PARAM_TYPE.BOOL))==1) {
 			rubish_script.showBag();
+			rubish_controller.num_active_rubish++;
 		}
 		StartCoroutine(RubishProduction());
 	}
