@@ -66,8 +66,11 @@ public class EmergencyTests
 		{
 			trafficRoute car = GameObject.Find("/Vehicles/Car1").GetComponent<trafficRoute>();
 			Assert.Equal(trafficRoute.CAR_MODE.BROKEN, car.car_mode);
-			game.Do("tap /Agents/Workerman", "wait 1", "tap /Vehicles/Van", "wait 10");
+			// the camera shows the broken car: the worker is picked in map mode's finder, then walked into the van
+			game.Do("click /Canvas/MainGUI/Characters/map", "wait 2", "click /Canvas/MainGUI/character_finder/character1", "wait 3");
 			GameObject van = GameObject.Find("/Vehicles/Van");
+			for (int i = 0; i < 3 && !van.GetComponent<carController>().b_enabled; i++)
+				game.Do("tap /Vehicles/Van", "wait 10");
 			for (int i = 0; i < 3 && car.transform.parent.name != "hook_null"; i++)
 				Walk(game, van, car.transform.position);
 			Assert.Equal("hook_null", car.transform.parent.name);
@@ -98,7 +101,6 @@ public class EmergencyTests
 			for (int i = 0; i < 10 && pnj.Ill_citiziens.Count > 0; i++)
 				Walk(game, doctor, pnj.getNearestIll().transform.position);
 			game.Do("wait 3");
-			foreach (GameObject g in pnj.Ill_citiziens) System.Console.WriteLine("DBG ill " + g.name + " " + g.transform.position + " doc " + doctor.transform.position + " obj " + doctor.GetComponent<AgentController>().selected_object.name + " " + Game.Coins);
 			Assert.Empty(pnj.Ill_citiziens);
 			Assert.Equal(1050, Game.Coins);
 			Assert.Contains("RewardGUI/reward2: Mission completed.", game.Screen);
@@ -116,7 +118,6 @@ public class EmergencyTests
 				if (b.b_broken) broken.Add(b);
 			Assert.Equal(4, broken.Count);
 			Assert.Single(roads.broken_roads);
-			List<Vector3> to_repair = new List<Vector3> { At("/Scenario/Roads/Road" + roads.broken_roads[0]) };
 			GameObject worker = GameObject.Find("/Agents/Workerman");
 			game.Do("tap /Agents/Workerman", "wait 1");
 			// with empty hands the worker repairs nothing
@@ -124,18 +125,21 @@ public class EmergencyTests
 			Walk(game, worker, broken[0].transform.position);
 			Assert.True(broken[0].b_broken);
 			game.Do("click /Canvas/MainGUI/Characters/objects", "click /Canvas/InventoryGUI/inventory/items/itemsScroll/item1", "wait 1");
-			foreach (BrittleObject b in broken)
-				to_repair.Add(b.transform.position);
-			while (to_repair.Count > 0)
+			for (int i = 0; i < 10; i++)
 			{
-				to_repair.Sort((a, b) => Vector3.Distance(a, worker.transform.position).CompareTo(Vector3.Distance(b, worker.transform.position)));
-				Walk(game, worker, to_repair[0]);
-				to_repair.RemoveAt(0);
+				List<Vector3> left = new List<Vector3>();
+				foreach (int r in roads.broken_roads)
+					left.Add(At("/Scenario/Roads/Road" + r));
+				foreach (BrittleObject b in broken)
+					if (b.b_broken) left.Add(b.transform.position);
+				if (left.Count == 0) break;
+				left.Sort((a, b) => Vector3.Distance(a, worker.transform.position).CompareTo(Vector3.Distance(b, worker.transform.position)));
+				Walk(game, worker, left[0]);
 			}
 			game.Do("wait 3");
+			Assert.Contains("RewardGUI/reward2: Mission completed.", game.Screen);
 			Assert.Empty(roads.broken_roads);
 			Assert.Equal(1025, Game.Coins);
-			Assert.Contains("RewardGUI/reward2: Mission completed.", game.Screen);
 		}
 	}
 

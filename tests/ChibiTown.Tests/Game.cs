@@ -16,6 +16,7 @@ public class Game : IDisposable
 	{
 		Environment.SetEnvironmentVariable("CHIBITOWN_PREFS", prefs_file);
 		Runtime.Reset();
+		UnityEngine.Random.InitState(1);
 		foreach (string p in prefs)
 			PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
 		PlayerPrefs.Save();

@@ -147,9 +147,9 @@ public class TutorialTests
 			Next(game, 2);
 			Says(game, "vehicle_tutorial6", 2);
 			game.Do("tap /Agents/Workerman", "tap /Vehicles/Van/vehicle_mesh");
-			Says(game, "vehicle_tutorial7", 2);
+			Assert.Contains("/Canvas/MainGUI/arrow/distance: ", Says(game, "vehicle_tutorial7", 2));
 			game.Do("tap 125 0 190", "wait 10", "tap 108 0 212", "wait 10");
-			Says(game, "vehicle_tutorial8", 2);
+			Assert.DoesNotContain("/Canvas/MainGUI/arrow/distance: ", Says(game, "vehicle_tutorial8", 2));
 			game.Do("tap /Vehicles/Van/vehicle_mesh");
 			Says(game, "vehicle_tutorial9");
 			Next(game);
@@ -201,7 +201,7 @@ public class TutorialTests
 			game.Do("click " + shop + "1", "click " + shop + "2", "click " + shop + "3", "wait 1");
 			Assert.DoesNotContain("shopping_bag/buy", game.Screen);
 			game.Do("click " + shop + "4", "click /Canvas/ShopGUI/shopping_bag/buy");
-			Says(game, "restaurant_tutorial5");
+			Assert.Contains("/Canvas/MainGUI/arrow/distance: ", Says(game, "restaurant_tutorial5"));
 			Assert.Equal(2, Game.Coins);
 			game.Do("tap 148 0 189");
 			Says(game, "restaurant_tutorial6", 2);

@@ -33,6 +33,7 @@ public class HospitalController : MonoBehaviour {
 		yield return new WaitForSeconds(4f);
 		injured.GetComponent<InjuredController>().RestoreValues();
 		goOutside();
+		this.gameObject.GetComponent<BoxCollider>().isTrigger = true;
 		EventsActivity.getInstance().successEvent();
 		injured.GetComponent<InjuredController>().iniInjured();
 	}
