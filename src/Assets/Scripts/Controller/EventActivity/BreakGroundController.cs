@@ -4,12 +4,7 @@ using UnityEngine;
 public class BreakGroundController : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other) {
-		if(other.gameObject.name.Contains("Worker") && other.gameObject.GetComponent<AgentController>().selected_object.name == "screwdriver"){
-			EventsActivity.getInstance().Main_GUI.increaseStat("coins",Params.repair_coins,1.8f);
-			EventsActivity.getInstance().Event_GUI.Feedback_GUI.feedbackAnim(Reward.REWARD_TYPE.MONEY,transform.position,1);
-			EventsActivity.getInstance().Main_GUI.increaseStat("appeal",Params.repair_appeal,1.8f);
-			EventsActivity.getInstance().Event_GUI.Feedback_GUI.feedbackAnim(Reward.REWARD_TYPE.APPEAL,transform.position,1);
-			SoundManagerActivity.getInstance().PlaySound(SoundManagerActivity.positive_action, 0, false, 1f);
+		if(BrittleObject.Repair(other, transform)){
 			transform.parent.parent.GetComponent<RoadsController>().broken_roads.Remove(int.Parse(transform.parent.name.Replace("Road", string.Empty)));
 			Destroy(gameObject);
 		}

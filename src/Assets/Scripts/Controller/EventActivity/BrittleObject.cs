@@ -17,15 +17,22 @@ public class BrittleObject : MonoBehaviour {
 	}
 
 	void OnTriggerEnter (Collider other) {
-		if(b_broken && other.gameObject.name.Contains("Worker") && other.gameObject.GetComponent<AgentController>().selected_object.name == "screwdriver"){
+		if(b_broken && Repair(other, transform)){
 			b_broken = false;
 			broken_icon.SetActive(false);
-			EventsActivity.getInstance().Main_GUI.increaseStat("coins",Params.repair_coins,1.8f);
-			EventsActivity.getInstance().Event_GUI.Feedback_GUI.feedbackAnim(Reward.REWARD_TYPE.MONEY,transform.position,1);
-			EventsActivity.getInstance().Main_GUI.increaseStat("appeal",Params.repair_appeal,1.8f);
-			EventsActivity.getInstance().Event_GUI.Feedback_GUI.feedbackAnim(Reward.REWARD_TYPE.APPEAL,transform.position,1);
-			SoundManagerActivity.getInstance().PlaySound(SoundManagerActivity.positive_action, 0, false, 1f);
 			transform.parent.GetComponent<BrittleObjectsController>().ObjectRepaired();
 		}
+	}
+
+	//un obrero con el destornillador repara lo que toca: monedas y atractivo
+	public static bool Repair (Collider other, Transform broken) {
+		if(!other.gameObject.name.Contains("Worker") || other.gameObject.GetComponent<AgentController>().selected_object.name != "screwdriver")
+			return false;
+		EventsActivity.getInstance().Main_GUI.increaseStat("coins",Params.repair_coins,1.8f);
+		EventsActivity.getInstance().Event_GUI.Feedback_GUI.feedbackAnim(Reward.REWARD_TYPE.MONEY,broken.position,1);
+		EventsActivity.getInstance().Main_GUI.increaseStat("appeal",Params.repair_appeal,1.8f);
+		EventsActivity.getInstance().Event_GUI.Feedback_GUI.feedbackAnim(Reward.REWARD_TYPE.APPEAL,broken.position,1);
+		SoundManagerActivity.getInstance().PlaySound(SoundManagerActivity.positive_action, 0, false, 1f);
+		return true;
 	}
 }
