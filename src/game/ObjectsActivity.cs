@@ -130,9 +130,9 @@ public class ObjectsActivity : Activity
 		return tmp.quantity;
 	}
 
-	public int changeObjectQuantity_by_name(List<CharacterObject> objects, string _key, int quantity)
+	public int changeObjectQuantity_by_name(List<CharacterObject> objects, string _key, int quantity, string key = "")
 	{
-		return changeObjectQuantity(objects, getObjectID(objects, _key), quantity);
+		return changeObjectQuantity(objects, getObjectID(objects, _key), quantity, key);
 	}
 
 	public void addShoppingBagObjectsToPantry(int id_shopping_bag)

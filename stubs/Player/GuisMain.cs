@@ -128,7 +128,6 @@ public static partial class Guis
 		ev.character_detail2 = Go(e + "MissionGUI/character_detail2");
 		Btn(e + "MissionGUI/start", ev.StartMission);
 		ev.start_mission = Txt(e + "MissionGUI/start/text");
-		Btn(e + "MissionGUI/close", ev.hide);
 		ev.RewardGUI = Go(e + "RewardGUI");
 		C<TweenScaleAnimation>(e + "RewardGUI");
 		ev.reward1 = Txt(e + "RewardGUI/reward1");

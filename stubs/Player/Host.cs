@@ -47,21 +47,34 @@ public static class Host
 		return n;
 	}
 
-	// The finger lifts on a UI object: its button's onClick fires (or its toggle flips), the pointer is over UI this frame.
+	// The finger presses, then lifts on a UI object: on the release its button's onClick fires (or its toggle flips), the pointer over UI both frames.
+	// An exception thrown by the handler is logged and play goes on, as Unity's event system does.
 	static string Click(string path)
 	{
 		GameObject go = Find(path);
 		Button b = go == null ? null : go.GetComponent<Button>();
 		Toggle t = go == null ? null : go.GetComponent<Toggle>();
-		if (b != null && Clickable(b))
-			b.onClick.Invoke();
-		else if (t != null && t.isActiveAndEnabled && t.interactable)
-			t.isOn = !t.isOn;
-		else
+		bool button = b != null && Clickable(b);
+		if (!button && (t == null || !t.isActiveAndEnabled || !t.interactable))
 			return "nothing to click at " + path + "\n";
+		Press(true);
+		try
+		{
+			if (button)
+				b.onClick.Invoke();
+			else
+				t.isOn = !t.isOn;
+		}
+		catch (Exception e) { Debug.LogException(e); }
+		Press(false);
+		return "";
+	}
+
+	static void Press(bool held)
+	{
+		Runtime.SetMouse(Input.mousePosition, held);
 		Runtime.PointerOverUI();
 		Runtime.Step();
-		return "";
 	}
 
 	static bool Clickable(Button b)

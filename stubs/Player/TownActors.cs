@@ -121,11 +121,11 @@ public static partial class Town
 		A<GetCurePoint>(S + "Cure_pack").pnj_controller = pnj;
 		pnj.Car_breakable_list = new List<GameObject> { N("/Vehicles/Car1") };
 
-		// the race pilot, who offers a race from time to time
-		Zone<PilotCollider>("/PNJs/pilot", 120, 152, 2, 2);
-		A<BoxCollider>("/PNJs/pilot").enabled = false;
-		Local("/PNJs/pilot/Race_bubble", 0, 3, 0);
-		SceneKit.Hide("/PNJs/pilot/Race_bubble");
+		// the race pilot, who offers a race from time to time; under /Semaforos, which the race switches off and on (its OnEnable waits for a new race)
+		Zone<PilotCollider>("/Semaforos/pilot", 120, 152, 2, 2);
+		A<BoxCollider>("/Semaforos/pilot").enabled = false;
+		Local("/Semaforos/pilot/Race_bubble", 0, 3, 0);
+		SceneKit.Hide("/Semaforos/pilot/Race_bubble");
 	}
 
 	// A world object the finger clicks (an image with a button).

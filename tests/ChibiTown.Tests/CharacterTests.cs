@@ -108,6 +108,8 @@ public class CharacterTests
 			Assert.Contains("[button] " + panel + "character", screen);
 			Assert.Equal("Workerwoman_mini", Sprite(panel + "character"));
 			Assert.True(Vector3.Distance(Rig.position, Go("/Agents/Workerwoman").transform.position + new Vector3(-10, 24, 35)) < 1);
+			game.Do("tap 130 0 190", "wait 5");
+			Assert.True(Flat(Go("/Agents/Workerwoman").transform.position, new Vector3(130, 0, 190)) < 1);
 		}
 	}
 

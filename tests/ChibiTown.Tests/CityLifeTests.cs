@@ -129,6 +129,7 @@ public class CityLifeTests
 			Assert.Equal(500 + ObjectsActivity.getInstance().characters_objects["Chef"][want].price, Game.Coins);
 			Assert.Equal(10, PlayerPrefs.GetInt("appeal"));
 			Assert.NotEqual(CitizienController.CITIZIEN_STATE.HUNGRY, hungry.citizien_state);
+			Assert.Equal(0, PlayerPrefs.GetInt("characters_objects_Chef_" + want + "_quantity"));
 			game.Do("click /Canvas/MainGUI/Characters/objects");
 			Assert.DoesNotContain(inventory + "11/", game.Screen);
 		}

@@ -56,6 +56,9 @@ public class EmergencyTests
 			Assert.Equal(0, focus.childCount);
 			game.Do("click /Canvas/EventGUI/RewardGUI/collect", "wait 3");
 			Assert.Equal(1025, Game.Coins);
+			// the fireman gets out on the ground
+			game.Do("tap /Vehicles/Firetruck/vehicle_mesh", "wait 1");
+			Assert.Equal(0, At("/Agents/Fireman").y, 1);
 		}
 	}
 

@@ -48,11 +48,18 @@ public class MissionTests
 	{
 		using (Game game = Play(Game.After(4, 1000, "Van_enabled=1")))
 		{
+			// map mode and back: the offered mission and the improvements show again
+			game.Do("click /Canvas/MainGUI/Characters/map", "wait 1", "click /Canvas/MainGUI/Characters/map", "wait 1");
+			Assert.Contains("[button] /Canvas/MainGUI/start_mission", game.Screen);
+			Assert.Contains("[button] /Canvas/MainGUI/improves_button", game.Screen);
 			game.Do("click /Canvas/MainGUI/start_mission", "wait 1");
 			Assert.Contains(mission + "text: The shop has run out of goods!", game.Screen);
+			Assert.DoesNotContain(mission + "close", game.Screen);
 			Assert.True(GameObject.Find(mission + "character_detail2").activeSelf);
 			game.Do("click " + mission + "start", "wait 10.5");
 			Assert.Contains("countdown_text: 1:50", game.Screen);
+			game.Do("click /Canvas/MainGUI/Characters/map", "wait 1", "click /Canvas/MainGUI/Characters/map", "wait 1");
+			Assert.DoesNotContain("start_mission", game.Screen);
 			game.Do("wait 110");
 			string screen = game.Screen;
 			Assert.Contains("/Canvas/EventGUI/FailGUI/fail1: FAILED", screen);
@@ -92,9 +99,10 @@ public class MissionTests
 	[Fact]
 	public void MerchantVanHaulsTheChargeToTheShop()
 	{
-		using (Game game = Play(Game.After(4, 1000, "Van_enabled=1", "Workerman_enabled=1")))
+		using (Game game = Play(Game.After(4, 1000, "Van_enabled=1", "Workerman_enabled=1", "shop_objects_0_quantity=12")))
 		{
 			game.Do("click /Canvas/MainGUI/start_mission", "wait 1", "click " + mission + "start", "tap /Agents/Workerman", "wait 1");
+			Assert.Equal(0, PlayerPrefs.GetInt("shop_objects_0_quantity"));
 			Assert.NotNull(GameObject.Find("/Scenario/ChargeZone/Charge"));
 			Walk(game, "/Agents/Workerman", 104, 175);
 			game.Do("tap /Vehicles/Van/vehicle_mesh", "wait 2");

@@ -14,9 +14,9 @@ public class RaceAndCoinsTests
 	static void MeetThePilot(Game game)
 	{
 		game.Do("wait 3", "click /Canvas/TitleGUI/start");
-		for (int i = 0; i < 130 && !Shown("/PNJs/pilot/Race_bubble"); i++)
+		for (int i = 0; i < 130 && !Shown("/Semaforos/pilot/Race_bubble"); i++)
 			game.Do("wait 1");
-		Assert.True(Shown("/PNJs/pilot/Race_bubble"));
+		Assert.True(Shown("/Semaforos/pilot/Race_bubble"));
 		game.Do("tap /Agents/Workerman", "wait 1", "tap 120 0 152", "wait 15");
 	}
 
@@ -72,13 +72,17 @@ public class RaceAndCoinsTests
 			game.Do("click /Canvas/RaceGUI/yes", "wait 40");
 			Assert.Contains("/Canvas/MainGUI/coins_text: 250", game.Screen);
 			Assert.True(Shown("/Agents/Workerman"));
+			// the pilot offers a new race later
+			for (int i = 0; i < 130 && !Shown("/Semaforos/pilot/Race_bubble"); i++)
+				game.Do("wait 1");
+			Assert.True(Shown("/Semaforos/pilot/Race_bubble"));
 		}
 		// a worker without the van
 		using (Game game = Game.After(4, 300, town.Take(2).ToArray()))
 		{
 			MeetThePilot(game);
 			Assert.DoesNotContain("/Canvas/RaceGUI", game.Screen);
-			Assert.True(Shown("/PNJs/pilot/Race_bubble"));
+			Assert.True(Shown("/Semaforos/pilot/Race_bubble"));
 		}
 	}
 

@@ -19,7 +19,7 @@ public class GameEvent
 	{
 		NOT_STARTED,
 		IN_PROGRESS,
-		BUILD_NOT_REACHED
+		BUILD_NOT_REACHED = NOT_STARTED
 	}
 
 	public enum EVENT_LEVEL

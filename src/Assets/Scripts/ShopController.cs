@@ -64,7 +64,7 @@ public class ShopController : MonoBehaviour {
         showAdvice();
 
         for (int i = 0; i < ObjectsActivity.getInstance().shop_objects.Count; i++)
-            ObjectsActivity.getInstance().changeObjectQuantity(ObjectsActivity.getInstance().shop_objects, i, 0 , string.Empty);
+            ObjectsActivity.getInstance().changeObjectQuantity(ObjectsActivity.getInstance().shop_objects, i, -ObjectsActivity.getInstance().shop_objects[i].quantity , string.Empty);
     }
 
     public bool checkItemStock()

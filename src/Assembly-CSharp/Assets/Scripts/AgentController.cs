@@ -175,12 +175,12 @@ public class AgentController : MonoBehaviour {
 	}
 
 	public void AddPersonalObject(string key, int quantity){
-		ObjectsActivity.getInstance().changeObjectQuantity_by_name (ObjectsActivity.getInstance().characters_objects [getName()], key, quantity);
+		ObjectsActivity.getInstance().changeObjectQuantity_by_name (ObjectsActivity.getInstance().characters_objects [getName()], key, quantity, "characters_objects_" + getName() + "_");
 	}
 
 	public void wastePersonalObject(string key, int number = -1){
 
-		int quantity = ObjectsActivity.getInstance().changeObjectQuantity_by_name (ObjectsActivity.getInstance().characters_objects [getName()], key, number);
+		int quantity = ObjectsActivity.getInstance().changeObjectQuantity_by_name (ObjectsActivity.getInstance().characters_objects [getName()], key, number, "characters_objects_" + getName() + "_");
 
 		if (quantity < 1)
 			selected_object = ObjectsActivity.getInstance().empty_hands;

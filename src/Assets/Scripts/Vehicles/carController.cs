@@ -109,8 +109,7 @@ public class carController : MonoBehaviour {
 		selection_base.SetActive (false);
 		smook_particles.SetActive (false);
 		//el conductor sale al lado del vehículo
-		Vector3 exit_position = transform.position - transform.right * 2f;
-		drivers [seat].transform.position = new Vector3 (exit_position.x, drivers [seat].transform.position.y, exit_position.z);
+		drivers [seat].transform.position = transform.position - transform.right * 2f;
 		drivers [seat].SetActive (true);
 		if (OnVacated != null)
 			OnVacated ();
