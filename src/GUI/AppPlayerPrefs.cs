@@ -85,9 +85,9 @@ public static class AppPlayerPrefs
 	public static Vector3 getVector3(string rString)
 	{
 		string[] temp = rString.Substring(1, rString.Length-2).Split(','); 
-		float x = float.Parse(temp[0]); 
-		float y = float.Parse(temp[1]); 
-		float z = float.Parse(temp[2]);
+		float x = float.Parse(temp[0], System.Globalization.CultureInfo.InvariantCulture); 
+		float y = float.Parse(temp[1], System.Globalization.CultureInfo.InvariantCulture); 
+		float z = float.Parse(temp[2], System.Globalization.CultureInfo.InvariantCulture);
 		Vector3 rValue = new Vector3(x, y, z);
 		return rValue;
 	}

@@ -132,7 +132,7 @@ public class RaceActivity : Activity
 	{
 		start_collision.SetActive(false);
 		current_lap++;
-		if (current_lap > number_laps)
+		if (current_lap > number_laps && competitors_current_lap <= number_laps)
 		{
 			StartCoroutine(finishRace(true));
 		}
@@ -141,7 +141,7 @@ public class RaceActivity : Activity
 	public void CompetitorsArrive()
 	{
 		competitors_current_lap++;
-		if (competitors_current_lap > number_laps)
+		if (competitors_current_lap > number_laps && current_lap <= number_laps)
 		{
 			StartCoroutine(finishRace(false));
 		}

@@ -12,6 +12,7 @@ public class SoundManagerActivity : Activity
 	protected static SoundManagerActivity _instance;
 	bool ini_wait = true;
 	protected bool fading_channel1 = false, fading_channel2 = false;
+	protected List<Coroutine> music_fades = new List<Coroutine>();
 
 	// FX
 	public static AudioClip back;
@@ -163,27 +164,30 @@ public class SoundManagerActivity : Activity
 
 		if (fading_channel1 || fading_channel2)
 		{
-			StopAllCoroutines();
+			foreach (Coroutine fade in music_fades)
+				StopCoroutine(fade);
+			fading_channel1 = fading_channel2 = false;
 		}
+		music_fades.Clear();
 
 		if (!channelMusic1.isPlaying)
 		{
 			channelMusic1.clip = audioClip;
 			channelMusic1.loop = loop;
-			StartCoroutine(fadeInSound(channelMusic1, volume));
+			music_fades.Add(StartCoroutine(fadeInSound(channelMusic1, volume)));
 			if (channelMusic2.isPlaying)
 			{
-				StartCoroutine(fadeOutSound(channelMusic2, channelMusic2.volume));
+				music_fades.Add(StartCoroutine(fadeOutSound(channelMusic2, channelMusic2.volume)));
 			}
 		}
 		else
 		{
 			channelMusic2.clip = audioClip;
 			channelMusic2.loop = loop;
-			StartCoroutine(fadeInSound(channelMusic2, volume));
+			music_fades.Add(StartCoroutine(fadeInSound(channelMusic2, volume)));
 			if (channelMusic1.isPlaying)
 			{
-				StartCoroutine(fadeOutSound(channelMusic1, channelMusic1.volume));
+				music_fades.Add(StartCoroutine(fadeOutSound(channelMusic1, channelMusic1.volume)));
 			}
 		}
 	}
@@ -290,7 +294,7 @@ public class SoundManagerActivity : Activity
 		
 		if (source != null)
 		{
-			StartCoroutine(fadeOutSound(source, 1f));
+			StartCoroutine(fadeOutSound(source, source.volume));
 		}
 	}
 

@@ -150,6 +150,7 @@ public class EmergencyTests
 	[InlineData("Fire!", "Firetruck_enabled=1", "House1_bought=1")]
 	[InlineData("broken down", "Van_enabled=1", "Gas Station_enabled=1", "population=1001")]
 	[InlineData("ill!", "Hospital_enabled=1", "population=2000")]
+	[InlineData("ill!", "Hospital_enabled=1")] // the worker alone can fall ill
 	[InlineData("earthquake")]
 	public void MissionLeftAloneTimesOutAndFails(string text, params string[] prefs)
 	{

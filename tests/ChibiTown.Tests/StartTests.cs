@@ -237,6 +237,15 @@ public class StartTests
 				game.Do("wait 2");
 				Assert.Equal("", PlayerPrefs.GetString("first_session_send"));
 			}
+			// unanswered past tutorial 1, the next start asks again for the same user
+			using (Game game = Game.After(1, 300, town))
+			{
+				game.Do("wait 2");
+				string id_user = PlayerPrefs.GetString("id_user");
+				Restart(game);
+				game.Do("wait 2");
+				Assert.Equal(id_user, PlayerPrefs.GetString("id_user"));
+			}
 		}
 		finally
 		{

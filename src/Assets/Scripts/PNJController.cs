@@ -44,7 +44,8 @@ public class PNJController : MonoBehaviour
         }
         else if (event_type == GameEvent.EVENT_TYPE.EPIDEMY)
         {
-            for (int i = 0; i < 5; i++)
+            int can_fall_ill = Citiziens.FindAll(c => !Ill_citiziens.Contains(c) && c.activeSelf && (c.tag != "character" || !c.GetComponent<AgentController>().selected)).Count;
+            for (int i = 0; i < Mathf.Min(5, can_fall_ill); i++)
             {
                 GameObject citizen_ill = Citiziens[UnityEngine.Random.Range(0, Citiziens.Count)];
 

@@ -19,9 +19,10 @@ public class Recipe{
 		if (recipe.ingredients.Count != ingredients.Count)
 			return false;
 		
+		List<string> left = new List<string> (ingredients);
 		for (int i=0; i< recipe.ingredients.Count; i++) {
 
-			if(!ingredients.Contains(recipe.ingredients[i])){
+			if(!left.Remove(recipe.ingredients[i])){
 				return false;
 			}
 		}

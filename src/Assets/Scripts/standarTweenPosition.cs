@@ -38,8 +38,8 @@ public class standarTweenPosition : MonoBehaviour {
 			if(repeat != 1)hash.Add ("repeat", repeat);
 
 			float time_aux = time + 1.2f;
-			LeanTween.value(gameObject, setPositionY, anchored_position.y -distanceY, anchored_position.y, time_aux);
-			LeanTween.value(gameObject, setPositionX, anchored_position.x -distanceX, anchored_position.x, time_aux);
+			LeanTween.value(gameObject, setPositionY, anchored_position.y -distanceY, anchored_position.y, time_aux, hash);
+			LeanTween.value(gameObject, setPositionX, anchored_position.x -distanceX, anchored_position.x, time_aux, hash);
 		}
 	}
 

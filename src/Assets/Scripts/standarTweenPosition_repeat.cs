@@ -43,7 +43,7 @@ public class standarTweenPosition_repeat : MonoBehaviour {
 	}
 
 	void setPositionX(float val ){
-		gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(val, val);
+		gameObject.GetComponent<RectTransform>().anchoredPosition = new Vector3(val, GetComponent<RectTransform>().anchoredPosition.y);
 	}
 	
 }

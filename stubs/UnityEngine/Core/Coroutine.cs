@@ -8,7 +8,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly string name;
 		internal bool done;
 		readonly IEnumerator routine;
 		object wait;
@@ -20,8 +19,6 @@ namespace UnityEngine
 		{
 			this.owner = owner;
 			this.routine = routine;
-			string type = routine.GetType().Name;
-			name = type.StartsWith("<") ? type.Substring(1, type.IndexOf('>') - 1) : type;
 		}
 
 		// Whether what it yielded is over, in the frame's coroutine pass or its end-of-frame pass.

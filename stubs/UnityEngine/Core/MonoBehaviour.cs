@@ -42,10 +42,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(string methodName)
+		public void StopCoroutine(Coroutine routine)
 		{
-			foreach (Coroutine c in Runtime.coroutines)
-				if (ReferenceEquals(c.owner, this) && c.name == methodName) c.done = true;
+			routine.done = true;
 		}
 
 		public void StopAllCoroutines()

@@ -8,8 +8,9 @@ namespace UnityEngine.EventSystems
 
 		public static EventSystem current { get; internal set; } = new EventSystem();
 
-		// True on the frame after the host's Runtime.PointerOverUI().
+		// True on the frame after the host's Runtime.PointerOverUI(), for the one pointer the host moves (mouse or finger).
 		public bool IsPointerOverGameObject() { return over; }
+		public bool IsPointerOverGameObject(int pointerId) { return over; }
 
 		internal void Apply()
 		{

@@ -33,6 +33,7 @@ public class RestaurantGUI : Gui {
 
     LeanTweenType tween_anim   = LeanTweenType.easeInOutCubic;
 	GameObject dest_end;
+	Coroutine hide_recipe;
 
 	// Use this for initialization
 	void Start () {
@@ -131,7 +132,7 @@ public class RestaurantGUI : Gui {
 
 		result_ini_pos = result_image.GetComponent<RectTransform>().position;
 
-		hide();
+		base.hide();
 	}
 	
 	public override void hide(){
@@ -240,8 +241,9 @@ public class RestaurantGUI : Gui {
 			ingredient4_icon.sprite = Resources.Load<Sprite>("objects/" + recipe.ingredients[3]);		
 		}
 
-		StopAllCoroutines();
-		StartCoroutine( hideRecipe() );
+		if (hide_recipe != null)
+			StopCoroutine(hide_recipe);
+		hide_recipe = StartCoroutine( hideRecipe() );
 	}
 
 	IEnumerator hideRecipe()
@@ -415,7 +417,7 @@ public class RestaurantGUI : Gui {
 				new_ingredients[i] = string.Empty;
 		}
 
-		Debug.Log(new_ingredients.ToString());
+		Debug.Log(string.Join(", ", new_ingredients));
 
 		recipe.createRecipe(new_ingredients[0], new_ingredients[1], new_ingredients[2], new_ingredients[3]);
 

@@ -17,7 +17,7 @@ public class WebServices : MonoBehaviour {
 
 	void configureParams()
 	{
-		if(AppPlayerPrefs.getValue("first_session_send", AppPlayerPrefs.PARAM_TYPE.STRING) != "true")
+		if(AppPlayerPrefs.getValue("id_user", AppPlayerPrefs.PARAM_TYPE.STRING) == "")
 		{
 			string random_string = Random.Range(0,100).ToString();
 			id_user = System.Int64.Parse(((int)(System.DateTime.UtcNow.Subtract(new System.DateTime(2015, 9, 1))).TotalSeconds).ToString() + random_string);

@@ -237,7 +237,8 @@ public class AgentController : MonoBehaviour {
 			agent_state_GO.SetActive (false);
 		}
 
-		agent_state = _state;
+		if (_state != AGENT_STATE.ILL || !b_inmune)
+			agent_state = _state;
 	}
 
 }

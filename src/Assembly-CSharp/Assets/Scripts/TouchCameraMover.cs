@@ -49,7 +49,7 @@ public class TouchCameraMover : MonoBehaviour {
 				Vector3 pos = gameObject.transform.localPosition;
 				Vector2 dest = new Vector2 (pos.x, pos.z);
 				foreach (Touch t in Input.touches) {
-					if (!EventSystem.current.IsPointerOverGameObject ()) {
+					if (!EventSystem.current.IsPointerOverGameObject (t.fingerId)) {
 						if (t.phase == TouchPhase.Began) {
 							if (ScrollTouchID == -1) {
 								ScrollTouchID = t.fingerId;

@@ -36,7 +36,7 @@ public class MouseHitTarget : MonoBehaviour {
 			//recorremos todos los objetos pulsados
 			for (int i = 0; i < hits.Length; i++) {
                 //si el objeto no está en la capa "oculto"
-                if (hits [i].transform.gameObject.layer != mask) {
+                if (((1 << hits [i].transform.gameObject.layer) & mask) != 0) {
 					//seleccionado al personaje o vehiculo
 					if (hits [i].transform.tag == "character" || hits [i].transform.tag == "vehicle") {
 						exists = true;

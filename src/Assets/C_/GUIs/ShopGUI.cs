@@ -191,6 +191,7 @@ public class ShopGUI : Gui {
 				total += item.price*item.quantity;
 				sb_items_images[j].transform.parent.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2 (115,130);
 				sb_items_images[j].SetActive(true);
+				sb_items_images[j].transform.parent.gameObject.GetComponent<Image>().color = TemplatesActivity.getInstance().getTemplateGObyName("item").GetComponent<Image>().color;
 				sb_items_images[j].transform.parent.gameObject.GetComponent<Button>().enabled = true;
 				sb_items_images[j].GetComponent<Image>().sprite = item.sprite;
 				if(sb_items_quantity[j].GetComponent<Text> ().text != item.quantity.ToString()){

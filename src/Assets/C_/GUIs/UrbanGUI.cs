@@ -97,7 +97,7 @@ public class UrbanGUI : Gui {
 	}
 
 	public void Start () {
-		hide ();
+		base.hide ();
 		submenu.SetActive (false);
 		ini_position = items_scroll.localPosition;
 	}

@@ -278,7 +278,7 @@ public class HelperActivity : Activity
             Helper_GUI.show();
             Helper_GUI.TypeTextMessage(Language.Get("mission_tutorial" + step, "Helper"), 1, true, "");
         }
-        if (step == 2)
+        else if (step == 2)
         {
             Helper_GUI.show();
             Helper_GUI.TypeTextMessage(Language.Get("mission_tutorial" + step, "Helper"), 1, true, "cashier");

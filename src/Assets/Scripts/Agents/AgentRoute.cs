@@ -259,7 +259,8 @@ public class AgentRoute : MonoBehaviour {
 	public void ClearRoute()
 	{
 		b_agent_is_running = false;
-		animation_controller.IdleAnim();
+		if (animation_controller != null)
+			animation_controller.IdleAnim();
 		wayPoints.Clear();
 	}
 }

@@ -118,12 +118,12 @@ public class CitizienController : MonoBehaviour {
 			else if (citizien_state == CITIZIEN_STATE.HUNGRY) 
 			{
 				is_hungry = true;
-				StartCoroutine(countDownHungry());
+				Coroutine count_down = StartCoroutine(countDownHungry());
 				while (is_hungry) 
 				{
 					yield return new WaitForEndOfFrame();
 				}
-				StopCoroutine("countDownHungry");
+				StopCoroutine(count_down);
 
 				changeState(CITIZIEN_STATE.NORMAL);
 

@@ -40,6 +40,10 @@ public class DoctorController : MonoBehaviour {
 		{
 			VaccineTaken();
 		}
+		else if (vaccine.activeSelf)
+		{
+			VaccineHide();
+		}
 	}
 
 

@@ -93,6 +93,6 @@ public class BuyGUI : Gui
 	//! Hide this GUI on boot.
 	public void Start ()
 	{
-		hide ();
+		base.hide ();
 	}
 }

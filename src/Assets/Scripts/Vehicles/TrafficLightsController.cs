@@ -9,6 +9,7 @@ public class TrafficLightsController : MonoBehaviour {
     public GameObject traffic_light5;
 
     void Start() {
+        StopAllCoroutines();
         StartCoroutine(trafficLights());
     }
 

@@ -24,7 +24,7 @@ public class RaceGUI : Gui {
 	
 	public void Start()
 	{
-		hide();
+		base.hide();
 	}
 	public void StartRace()
 	{
