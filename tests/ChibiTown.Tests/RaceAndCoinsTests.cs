@@ -52,9 +52,13 @@ public class RaceAndCoinsTests
 			Assert.False(Shown("/Race/light/light3"));
 			game.Do("wait 1.5");
 			Assert.True(Shown("/Race/light/light3"));
-			// over the start line, round through the check on the far side, back over the start line before the competitor's second pass
-			Drive(game, 116, 92, 116, 140, 104, 145, 100, 140, 100, 98, 116, 97);
-			game.Do("wait 5");
+			// over the start line, round through the check on the far side, back to just short of the start line
+			Drive(game, 116, 92, 116, 140, 104, 145, 100, 140, 100, 98, 104, 97);
+			// over it just ahead of the competitor's second pass: only the win counts
+			Transform rival = GameObject.Find("/Race/competition_car").transform;
+			for (int i = 0; i < 400 && !(rival.position.x > 101 && rival.position.z < 96); i++)
+				game.Do("wait 0.1");
+			game.Do("tap 116 0 97", "wait 5");
 			Assert.Contains("/Canvas/MainGUI/coins_text: 400", game.Screen);
 			Assert.Equal(400, Game.Coins);
 			Assert.False(Shown("/Race"));
