@@ -88,7 +88,6 @@ public static class AppPlayerPrefs
 		float x = float.Parse(temp[0], System.Globalization.CultureInfo.InvariantCulture); 
 		float y = float.Parse(temp[1], System.Globalization.CultureInfo.InvariantCulture); 
 		float z = float.Parse(temp[2], System.Globalization.CultureInfo.InvariantCulture);
-		Vector3 rValue = new Vector3(x, y, z);
-		return rValue;
+		return new Vector3(x, y, z);
 	}
 }

@@ -25,7 +25,7 @@ public class Main : MonoBehaviour
 		{
         	Application.targetFrameRate = 30;
         	Input.simulateMouseWithTouches = true;
-        	Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        	Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 			AppPlayerPrefs.recordValue("b_pass_loading_scene","0",AppPlayerPrefs.PARAM_TYPE.INT);
 		}	

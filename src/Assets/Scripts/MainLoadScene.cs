@@ -14,7 +14,7 @@ public class MainLoadScene : MonoBehaviour {
 	{
         Application.targetFrameRate = 30;
         Input.simulateMouseWithTouches = true;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         if(AppPlayerPrefs.getValue("tutorial1", AppPlayerPrefs.PARAM_TYPE.BOOL) == "0")
             deleteData();

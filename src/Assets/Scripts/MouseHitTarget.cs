@@ -155,8 +155,7 @@ public class MouseHitTarget : MonoBehaviour {
 			//indicador de hacia a dónde ir (aka compás):
 			if (AppPlayerPrefs.getValue("tutorial4", AppPlayerPrefs.PARAM_TYPE.BOOL) == "0" && HelperActivity.getInstance().step == 5)
 			{
-				CompassActivity compass = CompassActivity.getInstance();
-				compass.useCompass(GameObject.Find("/Scenario/ChargeZone/Charge"),false);
+				CompassActivity.getInstance().useCompass(GameObject.Find("/Scenario/ChargeZone/Charge"),false);
 				HelperActivity.getInstance().Helper_GUI.pointArrowTo(GameObject.Find("/Scenario/ChargeZone/Charge"), new Vector2(50f, 70f), null, false);
 			}
 	}

@@ -95,7 +95,7 @@ public class TouchCameraMover : MonoBehaviour {
 						dest.y = 256f;
 				}
 				
-				gameObject.transform.localPosition = new Vector3 (dest.x, (float) pos.y, dest.y);
+				gameObject.transform.localPosition = new Vector3 (dest.x, pos.y, dest.y);
 				if (!Input.GetMouseButton (0) && Math.Abs(dest.x-dest_position.x)<0.1f && Math.Abs(dest.y-dest_position.y)<0.1f)
 					b_enable_camera_mov = false;
 				

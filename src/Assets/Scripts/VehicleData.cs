@@ -37,8 +37,8 @@ public class VehicleData
 		fuel = Mathf.Clamp( _fuel + (improve_level * 20), 0, 100);
 		if (b_improve)
 		{
-			vehicle_GO_reference.GetComponent<trafficRoute>().max_speed = (float)((0.25f * (float)speed) / 100) + 0.2f;
-			vehicle_GO_reference.GetComponent<carController>().Max_fuel_value = (int)((10000.0f * (float)fuel)/100);
+			vehicle_GO_reference.GetComponent<trafficRoute>().max_speed = (0.25f * speed) / 100 + 0.2f;
+			vehicle_GO_reference.GetComponent<carController>().Max_fuel_value = (int)((10000.0f * fuel)/100);
 		}
 	}//setFuelSpeedValues
 
@@ -100,8 +100,8 @@ public class VehicleData
 		fuel = Mathf.Clamp( fuel + 20, 0, 100);
 		if (b_improve)
 		{
-			vehicle_GO_reference.GetComponent<trafficRoute>().max_speed = (float)((0.25f * (float)speed) / 100) + 0.2f;
-			vehicle_GO_reference.GetComponent<carController>().Max_fuel_value = (int)((10000.0f * (float)fuel)/100);
+			vehicle_GO_reference.GetComponent<trafficRoute>().max_speed = (0.25f * speed) / 100 + 0.2f;
+			vehicle_GO_reference.GetComponent<carController>().Max_fuel_value = (int)((10000.0f * fuel)/100);
 		}
 	}//improveVehicle
 }//VehicleData

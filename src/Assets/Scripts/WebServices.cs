@@ -65,8 +65,7 @@ public class WebServices : MonoBehaviour {
 		form.AddField("Lang", AppPlayerPrefs.language);
 		form.AddField("First_session", date);
 
-		byte[] rawData = form.data;
-        WWW www = new WWW(ws_url, rawData);
+        WWW www = new WWW(ws_url, form.data);
         yield return www;
 
         if( www.text == "ok" )
@@ -83,8 +82,7 @@ public class WebServices : MonoBehaviour {
 		form.AddField("id_user", id_user.ToString());
 		form.AddField("Last_session", date);
 		
-		byte[] rawData = form.data;
-		WWW www = new WWW(ws_url, rawData);
+		WWW www = new WWW(ws_url, form.data);
 		
 		yield return www;
 	}
@@ -97,8 +95,7 @@ public class WebServices : MonoBehaviour {
 		form.AddField("id_user", id_user.ToString());
 		form.AddField("id_tutorial", id_tutorial.ToString());
 		
-		byte[] rawData = form.data;
-		WWW www = new WWW(ws_url, rawData);
+		WWW www = new WWW(ws_url, form.data);
 		
 		yield return www;
 	}
@@ -110,8 +107,7 @@ public class WebServices : MonoBehaviour {
 		form.AddField("action", "buyer_user");
 		form.AddField("id_user", id_user.ToString());
 		
-		byte[] rawData = form.data;
-		WWW www = new WWW(ws_url, rawData);
+		WWW www = new WWW(ws_url, form.data);
 		
 		yield return www;
 	}

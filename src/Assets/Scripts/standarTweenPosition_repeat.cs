@@ -37,8 +37,7 @@ public class standarTweenPosition_repeat : MonoBehaviour {
 			hash.Add ("loopType", lean_tween_type);
 			if(repeat != 1)hash.Add ("repeat", repeat);
 
-			float time_aux = time;
-			LeanTween.value(gameObject, setPositionX, anchored_position.x -distanceX, anchored_position.x, time_aux, hash);
+			LeanTween.value(gameObject, setPositionX, anchored_position.x -distanceX, anchored_position.x, time, hash);
 		}
 	}
 

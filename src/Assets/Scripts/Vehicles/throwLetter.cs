@@ -21,7 +21,7 @@ public class throwLetter : MonoBehaviour {
 		htb.Add("onCompleteTarget",gameObject);
 		htb.Add("onComplete","DestroyMe");
 		StartCoroutine(showWithDelay());
-		LeanTween.move(gameObject,(Vector3)dest_vector,time,htb);
+		LeanTween.move(gameObject,dest_vector,time,htb);
 	}
 
 	IEnumerator showWithDelay() {
