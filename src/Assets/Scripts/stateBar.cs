@@ -3,21 +3,21 @@ using UnityEngine.UI;
 
 public class stateBar : MonoBehaviour {
 	public Image[] slots = new Image[5];
-	Sprite enable;
-	Sprite disable;
+	Sprite empty_sprite;
+	Sprite filled_sprite;
 
 	void Awake(){
-		enable = Resources.Load<Sprite> ("icons/rect1");
-		disable = Resources.Load<Sprite> ("icons/rect2");
+		empty_sprite = Resources.Load<Sprite> ("icons/rect1");
+		filled_sprite = Resources.Load<Sprite> ("icons/rect2");
 	}
 
 	public void setValue(int value){
 		for(int i=0; i< slots.Length; i++){
 			if(i < value){
-				slots[i].sprite = disable;
+				slots[i].sprite = filled_sprite;
 				slots[i].color = new Color32(188, 255, 0, 255);
 			}else{
-				slots[i].sprite = enable;
+				slots[i].sprite = empty_sprite;
 				slots[i].color = new Color32(231, 197, 139, 150);
 			}
 		}
@@ -26,10 +26,10 @@ public class stateBar : MonoBehaviour {
 	public void setValue(int value, Color32 color1, Color32 color2){
 		for(int i=0; i< slots.Length; i++){
 			if(i < value){
-				slots[i].sprite = disable;
+				slots[i].sprite = filled_sprite;
 				slots[i].color = color1;
 			}else{
-				slots[i].sprite = enable;
+				slots[i].sprite = empty_sprite;
 				slots[i].color = color2;
 			}
 		}

@@ -55,7 +55,7 @@ public class MainGUI : Gui {
 		character_finder.SetActive(false);
 		UpdateValues();
 		CompassActivity.getInstance().hideCompass();
-		if(EventsActivity.getInstance().current_events.Count==0||EventsActivity.getInstance().current_events[0].state==0)
+		if(EventsActivity.getInstance().current_events.Count==0||EventsActivity.getInstance().current_events[0].state==GameEvent.EVENT_STATE.NOT_STARTED)
 			start_mission_btn.SetActive(false);
 		if(AppPlayerPrefs.getValue("tutorial4",AppPlayerPrefs.PARAM_TYPE.BOOL)=="0")
 			add_coins_btn.SetActive(false);
