@@ -24,8 +24,8 @@ public class CharacterData
 
 		if (name.Contains("woman"))
 		{
-			string img = "help_" + name.Replace("woman", string.Empty);
-			HelperActivity.getInstance().showCharacterMessage(img, name);
+			string message_key = "help_" + name.Replace("woman", string.Empty);
+			HelperActivity.getInstance().showCharacterMessage(message_key, name);
 		}
 	}//enableCharacter
 }//CharacterData

@@ -13,8 +13,7 @@ public class TrafficActivity : Activity
 	{
 		if (_instance==null)
 		{
-			GameObject go = new GameObject("TrafficActivity");
-	 		_instance = go.gameObject.AddComponent<TrafficActivity>();
+	 		_instance = new GameObject("TrafficActivity").gameObject.AddComponent<TrafficActivity>();
 			ActivityManager.getInstance().register(_instance);
 			Activity.moveToActivitiesGroup(_instance);
 			ActivityManager.getInstance().addActivityToExceptionList(_instance);

@@ -41,8 +41,7 @@ public class SpecialBuilding : MonoBehaviour {
 
 	public void ShowBuilding(){
 		gameObject.SetActive(true);
-		Transform tr = gameObject.transform;
-		foreach (Transform child in tr){
+		foreach (Transform child in transform){
 			child.gameObject.SetActive(false);
 		}
 		StartCoroutine(ShowBuildingCoroutine());

@@ -6,7 +6,7 @@ public class ChargeController : MonoBehaviour {
 
 	void Start () {
 		transform_parent = transform.parent;
-		orig_transform = orig_transform = TransformUtils.Clone (transform);
+		orig_transform = TransformUtils.Clone (transform);
 	}
 
 	public void restoreInitValues(){

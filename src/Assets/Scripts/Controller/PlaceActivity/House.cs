@@ -38,8 +38,8 @@ public class House : MonoBehaviour {
 	}
 
 	void OnApplicationQuit(){
-		int time_elapsed_last = (int)(System.DateTime.UtcNow.Subtract(new System.DateTime(1970, 1, 1))).TotalSeconds - (int)(getTimeForCoins()*Params.house_coin_time);
-		AppPlayerPrefs.recordValue(gameObject.name+"_last_time", time_elapsed_last.ToString(), AppPlayerPrefs.PARAM_TYPE.INT);
+		int last_time = (int)(System.DateTime.UtcNow.Subtract(new System.DateTime(1970, 1, 1))).TotalSeconds - (int)(getTimeForCoins()*Params.house_coin_time);
+		AppPlayerPrefs.recordValue(gameObject.name+"_last_time", last_time.ToString(), AppPlayerPrefs.PARAM_TYPE.INT);
 	}
 
 	public void inSale(){
