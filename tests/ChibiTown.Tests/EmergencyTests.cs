@@ -165,6 +165,9 @@ public class EmergencyTests
 				Assert.Null(GameObject.Find("/Scenario/Roads/Road" + i + "/breakGround"));
 			GameObject focus = GameObject.Find("/Scenario/Houses/House1/Point0");
 			Assert.True(focus == null || focus.transform.childCount == 0);
+			// the epidemic's ill are well again and its cure pack is put away
+			Assert.Empty(EventsActivity.getInstance().PNJ_controller.Ill_citiziens);
+			Assert.Null(GameObject.Find("/Scenario/Cure_pack"));
 		}
 	}
 }

@@ -79,6 +79,19 @@ public class PNJController : MonoBehaviour
             Injured.GetComponent<InjuredController>().iniInjured();
         else if (event_type == GameEvent.EVENT_TYPE.BROKEN_CAR)
         { }
+        else if (event_type == GameEvent.EVENT_TYPE.EPIDEMY)
+        {
+            foreach (GameObject ill in Ill_citiziens)
+            {
+                if (ill.tag == "character")
+                    ill.GetComponent<AgentController>().changeState(AgentController.AGENT_STATE.NORMAL);
+                else
+                    ill.GetComponent<CitizienController>().changeState(CitizienController.CITIZIEN_STATE.NORMAL, false);
+            }
+
+            Ill_citiziens.Clear();
+            cure_pack.SetActive(false);
+        }
     }
 
     public GameObject getNearestIll()
